@@ -103,6 +103,17 @@ namespace HarmonyDevices
         }
 
 
+        /// <summary>
+        /// Records a failed exchange the way SendData records a failed 0x83 write, so the form's
+        /// DisplayErrors reports the lost connection.
+        /// </summary>
+        private static void AddSerialError(string action, HarmonyInterface.Harmony.DeviceData command_offset, Exception exp)
+        {
+            HarmonyInterface.Harmony.GlobalErrors += "There was a problem with the Serial " + action + " on Offset: 0x"
+                + ((byte)command_offset).ToString("X") + "\n" + exp.Message;
+        }
+
+
         // Declare a static function to read from the Harmony
         public static byte[] IssueRead(HarmonyInterface.Harmony.DeviceData command_offset, byte result_length)
         {
@@ -114,7 +125,7 @@ namespace HarmonyDevices
 
             command[2] = (byte)command_offset;                               //The address to read from
             command[3] = result_length;                                      // How many bytes to read
-            // Exceptions are swallowed. After a failure the caller gets the buffer with unread
+            // A failure is added to GlobalErrors, and the caller gets the buffer with unread
             // positions still zero.
             try
             {
@@ -125,7 +136,7 @@ namespace HarmonyDevices
             }
             catch (Exception Exp)
             {
-
+                AddSerialError("read", command_offset, Exp);
             }
             return buffer;    // Return the result.
         }
@@ -154,6 +165,7 @@ namespace HarmonyDevices
             }
             catch (Exception Exp)
             {
+                AddSerialError("write", command_offset, Exp);
                 return;
             }
             buffer = IssueRead(command_offset, 1);     // Read the data we have just written
@@ -197,6 +209,7 @@ namespace HarmonyDevices
             }
             catch (Exception Exp)
             {
+                AddSerialError("write", command_offset, Exp);
                 return;
             }
 

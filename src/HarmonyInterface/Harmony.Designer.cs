@@ -556,6 +556,7 @@ namespace HarmonyInterface
             this.HsyncLogo1.TabIndex = 45;
             this.HsyncLogo1.TabStop = false;
             this.HsyncLogo1.Visible = false;
+            this.HsyncLogo1.Click += new System.EventHandler(this.SplashLogo_Click);
             // 
             // textStat2
             // 
@@ -625,6 +626,7 @@ namespace HarmonyInterface
             this.HarmonyLogo1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
             this.HarmonyLogo1.TabIndex = 44;
             this.HarmonyLogo1.TabStop = false;
+            this.HarmonyLogo1.Click += new System.EventHandler(this.SplashLogo_Click);
             // 
             // Update_btn
             // 
@@ -652,6 +654,7 @@ namespace HarmonyInterface
             this.LanreZoLogo1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
             this.LanreZoLogo1.TabIndex = 43;
             this.LanreZoLogo1.TabStop = false;
+            this.LanreZoLogo1.Click += new System.EventHandler(this.SplashLogo_Click);
             // 
             // Load_btn
             // 
@@ -1330,6 +1333,7 @@ namespace HarmonyInterface
             this.HarmonyLogo2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
             this.HarmonyLogo2.TabIndex = 41;
             this.HarmonyLogo2.TabStop = false;
+            this.HarmonyLogo2.Click += new System.EventHandler(this.Logopic_Click);
             // 
             // HsyncLogo2
             // 
@@ -1344,6 +1348,7 @@ namespace HarmonyInterface
             this.HsyncLogo2.TabIndex = 42;
             this.HsyncLogo2.TabStop = false;
             this.HsyncLogo2.Visible = false;
+            this.HsyncLogo2.Click += new System.EventHandler(this.Logopic_Click);
             // 
             // pictureBox6
             // 
@@ -1357,6 +1362,7 @@ namespace HarmonyInterface
             this.pictureBox6.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
             this.pictureBox6.TabIndex = 40;
             this.pictureBox6.TabStop = false;
+            this.pictureBox6.Click += new System.EventHandler(this.Logopic_Click);
             // 
             // SleepTrackBar
             // 

@@ -76,6 +76,9 @@ namespace HarmonyInterface
             serial_number = 129,
             part_number = 141,
             minimum_desktop_version = 148,
+            // Write-only addresses whose data the hub stores in part_number and serial_number.
+            part_number_write = 152,
+            serial_number_write = 158,
         }
 
         string comport = "undefined";
@@ -223,7 +226,7 @@ namespace HarmonyInterface
         /// <summary>
         /// Non-empty text marks a failed exchange with the hub, and DisplayErrors consumes it.
         /// </summary>
-        string GlobalErrors = "";
+        public static string GlobalErrors = "";
 
         /// <summary>
         /// These values equal the item indexes of comboPktGroup, and SendData writes the index as
@@ -992,9 +995,12 @@ namespace HarmonyInterface
             }
 
             HarmonyBaseType.IssueWrite(DeviceData.cadence_setpoint_min, Convert.ToByte(MinCadence_drop.SelectedItem));
-            // If the first write left an error, nothing else is sent.
+            // If the first write left an error, nothing else is sent and the lost connection is
+            // reported.
             if (GlobalErrors != "")
             {
+                DisplayErrors();
+                this.Cursor = Cursors.Default;
                 return;
             }
             HarmonyBaseType.IssueWrite(DeviceData.cadence_setpoint_max, Convert.ToByte(MaxCadence_drop.SelectedItem));

@@ -6,6 +6,10 @@ using System.Threading;
 
 namespace QualeNo
 {
+    /// <summary>
+    /// Receives the progress of send_ymodem as percentage text, e.g. "42%".
+    /// </summary>
+    public delegate void YmodemUpdateCallbackType(string status);
 
     /// <summary>
     /// Sends one file to a boot loader over YModem, using 1024-byte packets and a 16-bit CRC.
