@@ -14,8 +14,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The program's window on a thread of its own, as Program.Main runs it, driven the way a user
-/// drives it: clicks on its controls, answers to its message boxes, files picked in its dialogs.
+/// The program's window with a message loop of its own, as Program.Main runs it, driven the way a
+/// user drives it: clicks on its controls, answers to its message boxes, files picked in its dialogs.
 /// </summary>
 sealed class App : IDisposable
 {
