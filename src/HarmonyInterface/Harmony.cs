@@ -2381,7 +2381,7 @@ namespace HarmonyInterface
             // InvokeRequired required compares the thread ID of the
             // calling thread to the thread ID of the creating thread.
             // If these threads are different, it returns true.
-            if (this.textStat2.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 SetTextCallback2 d = new SetTextCallback2(SetStatText2);
                 this.Invoke(d, new object[] { text,makeVisible });
@@ -2399,7 +2399,7 @@ namespace HarmonyInterface
             // InvokeRequired required compares the thread ID of the
             // calling thread to the thread ID of the creating thread.
             // If these threads are different, it returns true.
-            if (this.textStat2.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 SetTextCallback3 d = new SetTextCallback3(SetStatText3);
                 this.Invoke(d, new object[] { text, makeVisible });
@@ -2417,7 +2417,7 @@ namespace HarmonyInterface
             // InvokeRequired required compares the thread ID of the
             // calling thread to the thread ID of the creating thread.
             // If these threads are different, it returns true.
-            if (this.textStat2.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 SetTextCallback4 d = new SetTextCallback4(SetStatText4);
                 this.Invoke(d, new object[] { text, makeVisible });

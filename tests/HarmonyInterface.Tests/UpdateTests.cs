@@ -31,6 +31,9 @@ public class UpdateTests : DeviceTest
         string result = app.Message(seconds: 120);
         app.Settle();
         app.Until(() => app.Get<System.Windows.Forms.Control>("AttachCable_btn").Visible);
+        // The worker shows the status boxes; a box whose handle it made would answer InvokeRequired on the
+        // UI thread too, and the next update's worker, on another thread, would recurse through Invoke.
+        Assert.Empty(new[] { "textStat2", "textStat3", "textStat4" }.Where(box => app.Ui(() => app.Get<System.Windows.Forms.Control>(box).InvokeRequired)));
         return result;
     }
 
