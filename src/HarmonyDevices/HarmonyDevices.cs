@@ -132,7 +132,10 @@ namespace HarmonyDevices
                 command = SetHeaderChecksum(command);       // set the checksum
                 HarmonyInterface.Harmony._serialPort.Write(command, 0, command.Length);   // Write to The  serial port
                 System.Threading.Thread.Sleep(50);
-                HarmonyInterface.Harmony._serialPort.Read(buffer, 0, result_length + 6);  //Read from the serial port
+                // Read returns what has arrived so far, so it is called until the whole reply is
+                // in; a reply that stops short ends in the port's read timeout.
+                for (int read = 0; read < result_length + 6; )
+                    read += HarmonyInterface.Harmony._serialPort.Read(buffer, read, result_length + 6 - read);  //Read from the serial port
             }
             catch (Exception Exp)
             {

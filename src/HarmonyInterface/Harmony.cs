@@ -362,9 +362,10 @@ namespace HarmonyInterface
             beltCompatWarningShown = originalWarningState;
 
             command_array = HarmonyBaseType.IssueRead(DeviceData.crank_teeth_count, 1);
-            // Converts the stored tooth count to a list index: 38 gives index 8.
-            command_array[5] -= (command_array[5] < CRANKTEETH_MIN) ? (byte)0 : (byte)CRANKTEETH_MIN;
-            command_array[5] = (command_array[5] > CRANKTEETH_MAX) ? (byte)CRANKTEETH_MAX : command_array[5];
+            // Converts the stored tooth count to a list index: 38 gives index 8. A count outside
+            // 30..65, such as an unset 0xFF, takes the nearest end of the list.
+            command_array[5] = (command_array[5] < CRANKTEETH_MIN) ? (byte)0 : (byte)(command_array[5] - CRANKTEETH_MIN);
+            command_array[5] = (command_array[5] > CRANKTEETH_MAX - CRANKTEETH_MIN) ? (byte)(CRANKTEETH_MAX - CRANKTEETH_MIN) : command_array[5];
             Crankteeth_drop.SelectedIndex = command_array[5];
 
             // Circumference_drop is never read from desktop
@@ -1166,8 +1167,9 @@ namespace HarmonyInterface
             }
             else if (labelGearSliderVal.Text == "255")
             {
-                labelGearSliderVal.Font = new Font("Candara", 18, FontStyle.Bold);
+                // The text is set first, since the change re-enters this handler and sets Calibri.
                 labelGearSliderVal.Text = "∞";
+                labelGearSliderVal.Font = new Font("Candara", 18, FontStyle.Bold);
             }
         }
 
@@ -1221,7 +1223,9 @@ namespace HarmonyInterface
             bool result;
             WinUSBDevice MyUsb = new WinUSBDevice();
 
-
+            // The device handle is closed however the stages end, an exception included.
+            try
+            {
             flash_error = 0;
 
             ProgramStatus.Clear();
@@ -1333,13 +1337,10 @@ namespace HarmonyInterface
                 }
 
             }
-            try
+            }
+            finally
             {
                 MyUsb.CloseDeviceHandle();
-            }
-            catch (Exception)
-            {
-                throw;
             }
 
         }
@@ -1348,8 +1349,9 @@ namespace HarmonyInterface
         {
             this.UseWaitCursor=false;
             // flash_error is 0 for success, 2 for programmed but needing a power cycle, and any
-            // other value for failure.
-            if (flash_error == 0)
+            // other value for failure. A stage that threw, e.g. on a file line it cannot parse,
+            // failed too.
+            if (flash_error == 0 && e.Error == null)
             {
                 MessageBox.Show("calrefen Automatic Firmware Updated Successfully!");
             }
@@ -2120,7 +2122,7 @@ namespace HarmonyInterface
         {
             String str;
 
-            str = textBox_CAN_ID1.Text;
+            str = ((TextBox)sender).Text;
 
             // allow backspace/delete for this keypress
             bool mod_character = (e.KeyChar == '.') || (e.KeyChar == (char)8);
@@ -2138,9 +2140,8 @@ namespace HarmonyInterface
 
         private void btn_Advanced_Cancel_Click(object sender, EventArgs e)
         {
-            // CAN fields are restored only when they could have been edited: CAN present and
-            // dialect index 0.
-            if ((Can_Available == true) && (comboPktGroup.SelectedIndex == CONST_DIALECT_FTI))
+            // CAN fields are restored only when they could have been edited: CAN present.
+            if (Can_Available == true)
             {
                 textBox_CAN_ID1.Text = old_CAN_PktIDMap[0];
                 textBox_CAN_ID2.Text = old_CAN_PktIDMap[1];
@@ -2163,8 +2164,9 @@ namespace HarmonyInterface
 
         private void textBox_CAN_ID1_Validated(object sender, EventArgs e)
         {
-            // Upper-case hex only. The empty string matches, so an empty box clears the error.
-            string pattern = @"^[0-9A-F]*$";
+            // Hex digits only, in either case as the hub's IDs are shown in lower case. The empty
+            // string matches, so an empty box clears the error.
+            string pattern = @"^[0-9A-Fa-f]*$";
             Match m = Regex.Match(textBox_CAN_ID1.Text, pattern);
             if (m.Success == false)
             {

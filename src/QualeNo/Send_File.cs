@@ -13,8 +13,8 @@ namespace QualeNo
 
     /// <summary>
     /// Sends one file to a boot loader over YModem, using 1024-byte packets and a 16-bit CRC.
-    /// send_ymodem is the only public entry point. It opens the port itself and closes it on a full
-    /// run.
+    /// send_ymodem is the only public entry point. It opens the port itself and closes it on every
+    /// return after that, an error included.
     /// </summary>
     public class Send_File
     {
@@ -191,6 +191,8 @@ namespace QualeNo
 		    if((retval = send_serial_init(comport)) != 0)           // Initialize serial port for Y-Modem file transfer - if there is an error then exit
 			    return (101 + retval);
 
+		    try
+		    {
 		    try
 		    {
 			    // Whatever the device sends back during the 1 second pause is discarded, so it
@@ -437,6 +439,12 @@ namespace QualeNo
             send_serial_close();
 
 		    return (0);
+		    }
+		    finally
+		    {
+			    // An error return leaves the port open otherwise, and a later open of it fails.
+			    send_serial_close();
+		    }
 
 
 	    }

@@ -9,7 +9,7 @@ publishes itself as the Win32_USBHub bootloader, whose flash the WinUSB stand-in
 Unix socket. After an update it runs as a hub application again.
 
     hub.py --model 1|2 [--fw 0x020C --fw-ext 0x0008 --can 0x0101 --can-ext 0] [--bootloader]
-           [--regs FILE] [--image FILE]
+           [--reg OFFSET=VALUE ...] [--reply-gap SECONDS] [--regs FILE] [--image FILE]
 """
 import argparse
 import os
@@ -70,6 +70,9 @@ def plain_registers(args):
         regs[SERIAL_NUMBER:SERIAL_NUMBER + 8] = struct.pack(">4H", 2018, 7, 1, 42)
         regs[PART_NUMBER:PART_NUMBER + 6] = struct.pack(">3H", 1000, 20, 3)
         regs[148:152] = bytes((3, 0, 0, 0))
+    for setting in args.reg:
+        offset, value = (int(part, 0) for part in setting.split("="))
+        regs[offset] = value
     return regs
 
 
@@ -167,7 +170,10 @@ class Hub:
             offset, length = buf[2], buf[3]
             if buf[1] == ord("R"):
                 data = bytes(self.regs[stored_at(offset + i) % 256] for i in range(length))
-                self.send(bytes(buf[:5]) + data + bytes([data_checksum(data)]))
+                # A slow hub: the data follows the echoed header after the gap.
+                self.send(buf[:5])
+                time.sleep(self.args.reply_gap)
+                self.send(data + bytes([data_checksum(data)]))
                 del buf[:5]
                 continue
             if len(buf) < 6 + length:
@@ -316,6 +322,8 @@ def main():
     parser.add_argument("--can", type=number, default=0, help="CAN firmware word")
     parser.add_argument("--can-ext", type=number, default=0)
     parser.add_argument("--bootloader", action="store_true", help="start in the bootloader")
+    parser.add_argument("--reg", action="append", default=[], help="a stored byte, e.g. 65=255")
+    parser.add_argument("--reply-gap", type=float, default=0, help="seconds between a reply's header and data")
     parser.add_argument("--regs", help="file that holds the register map after each write")
     parser.add_argument("--image", default="hub-image.bin", help="file for the firmware received")
     args = parser.parse_args()

@@ -29,6 +29,7 @@ public class SettingsTests : DeviceTest
     [InlineData(Hub1Can, "Firmware Version: 2.5", "Harmony1p0Type", "CAN Firmware Version: 1.1.0.2")]
     [InlineData("--model 1 --fw 0x020C --fw-ext 0x0008", "Firmware Version: 2.12.0.8", "Harmony1p0Type", "")]
     [InlineData(Hub2, "Firmware Version: 4.1.3", "Harmony2p0Type", "CAN Enabled")]
+    [InlineData(Hub2 + " --reply-gap 0.1", "Firmware Version: 4.1.3", "Harmony2p0Type", "CAN Enabled")]
     public void AttachPicksTheDeviceFromItsFirmware(string hubArguments, string version, string device, string canLine)
     {
         Use(new Hub(hubArguments));
@@ -76,6 +77,29 @@ public class SettingsTests : DeviceTest
         object device = app.Field("AttachedDevice");
         Assert.Equal(new ushort[] { 1000, 20, 3 }, (ushort[])App.Field(device, "part_number"));
         Assert.Equal(new ushort[] { 2018, 7, 1, 42 }, (ushort[])App.Field(device, "serial_number"));
+    }
+
+    [Theory]
+    [InlineData("65=255", "65 (Bosch geared 26)")]
+    [InlineData("65=20", "30")]
+    public void SetupShowsACrankCountOutsideTheListAtItsNearestEnd(string register, string crank)
+    {
+        Hub hub;
+        App app = Setup(Hub2 + " --reg " + register, out hub);
+        Assert.Equal(crank, app.Text("Crankteeth_drop"));
+    }
+
+    [Fact]
+    public void SetupFromAStoppedHubReportsTheLostConnection()
+    {
+        Hub hub = Use(new Hub(Hub2));
+        App app = Use(new App());
+        Attach(app);
+        hub.Stop();
+        app.Click("Proceed_btn");
+        Assert.Equal("The calrefen Automatic System Does not appear to be connected.", app.Message());
+        app.Settle();
+        Assert.True(app.Visible("SplashPanel") && app.Visible("AttachCable_btn"));
     }
 
     [Fact]
@@ -282,6 +306,8 @@ public class SettingsTests : DeviceTest
         app.Settle();
         Assert.Equal("48", app.Text("txbox_LimpHomeVoltage"));
         Assert.Equal((0.5F).ToString(), app.Text("txbox_LimpHomeRatio"));
+        Assert.Equal("Dorveno", app.Text("comboPktGroup"));
+        Assert.Equal("250", app.Text("textBox_CAN_ID1"));
     }
 
     [Fact]

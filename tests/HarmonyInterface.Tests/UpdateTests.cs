@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 /// <summary>
@@ -56,6 +59,39 @@ public class UpdateTests : DeviceTest
         Assert.Matches(@"Sending\.+\s+Done", app.Text("SplashInfo"));
         lock (progress) Assert.Equal(new[] { "0%", "25%", "50%", "76%", "100%" }, progress.Select(p => p.Trim()).Where(p => p != "").Distinct());
         hub.WaitFor("application on");
+    }
+
+    /// <summary>
+    /// Whether this process still has the port open.
+    /// </summary>
+    static bool Holds(string port)
+    {
+        ProcessStartInfo find = new ProcessStartInfo("find", "/proc/" + Process.GetCurrentProcess().Id
+            + "/fd -lname " + port + " -o -lname \"" + port + " (deleted)\"");
+        find.UseShellExecute = false;
+        find.RedirectStandardOutput = true;
+        using (Process run = Process.Start(find))
+            return run.StandardOutput.ReadToEnd().Trim() != "";
+    }
+
+    [Fact]
+    public void YmodemUpdateThatLosesTheHubClosesThePort()
+    {
+        Hub hub;
+        App app = Attached("--model 2 --bootloader", out hub);
+        string port = Regex.Match(hub.Log, "/dev/pts/[0-9]+").Value;
+        string file = TempFile("firmware.bin");
+        File.WriteAllBytes(file, Bytes(3000, 7));
+        app.Click("Update_btn");
+        app.ChooseFile(file);
+        // The sender waits a second after opening the port before it starts; the hub goes then.
+        app.Until(() => app.Text("SplashInfo").Contains("Sending"));
+        for (int i = 0; i < 100 && !Holds(port); i++)
+            Thread.Sleep(20);
+        hub.Stop();
+        Assert.StartsWith("USB Serial error (11", app.Message(seconds: 30));
+        app.Settle();
+        Assert.False(Holds(port), "the port stayed open");
     }
 
     [Fact]
@@ -124,5 +160,16 @@ public class UpdateTests : DeviceTest
         Assert.Equal("Firmware Failed To Load. Please Reprogram.", Update(app, file));
         Assert.True(DateTime.Now - start > TimeSpan.FromSeconds(8));
         Assert.Matches(@"Opening Device\.+\s+Open Failed", app.Text("SplashInfo"));
+    }
+
+    [Fact]
+    public void Usb1p0UpdateFailsOnALineItCannotParse()
+    {
+        Hub hub;
+        App app = Attached("--model 1 --fw 0x0205", out hub);
+        string[] lines = S19(new Dictionary<int, byte[]> { { 0x8000, Bytes(8, 8) }, { 0x8008, Bytes(8, 9) } });
+        string file = TempFile("firmware.s19");
+        File.WriteAllLines(file, lines.Take(2).Concat(new[] { "" }).Concat(lines.Skip(2)));
+        Assert.Equal("Firmware Failed To Load. Please Reprogram.", Update(app, file));
     }
 }
