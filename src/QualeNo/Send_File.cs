@@ -434,15 +434,13 @@ namespace QualeNo
 		    {
 			    return (140);
 			    }
-		    
-            // Close the serial port
-            send_serial_close();
 
 		    return (0);
 		    }
 		    finally
 		    {
-			    // An error return leaves the port open otherwise, and a later open of it fails.
+			    // Close the serial port on every return, an error included; one left open fails
+			    // a later open of it.
 			    send_serial_close();
 		    }
 
