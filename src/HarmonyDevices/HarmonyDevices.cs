@@ -59,7 +59,7 @@ namespace HarmonyDevices
         {
             this.firmwareVersion = newFW;
             this.firmwareVersionExtended = newFWX;
-            this.linearVersion = (uint)((uint)this.firmwareVersion << 16) + this.firmwareVersionExtended;
+            this.linearVersion = ((uint)this.firmwareVersion << 16) + this.firmwareVersionExtended;
         }
 
         public void SetCANVersionInfo(ushort newCANFW, ushort newCANFWX)

@@ -303,11 +303,11 @@ namespace HarmonyInterface
         {
             byte checksum;
             int num = command[0] + command[1];
-            num = num + (int)(num >> 8);
+            num = num + (num >> 8);
             num = num + command[2];
-            num = num + (int)(num >> 8);
+            num = num + (num >> 8);
             num = num + command[3];
-            num = num + (int)(num >> 8);
+            num = num + (num >> 8);
             // Convert.ToByte throws OverflowException if num is still above 255 after the last
             // fold.
             checksum = System.Convert.ToByte(num);
@@ -451,7 +451,7 @@ namespace HarmonyInterface
                 comboPktGroup.Enabled = false;
                  try
                  {
-                     comboPktGroup.SelectedIndex = (int)command_array[5];
+                     comboPktGroup.SelectedIndex = command_array[5];
                  }
                  catch (System.ArgumentOutOfRangeException)
                  {
@@ -485,11 +485,11 @@ namespace HarmonyInterface
             int to_compare = 0;
             if (length == 2)
             {
-                to_compare = ((int)data[5] << 8) + (int)data[6];
+                to_compare = (data[5] << 8) + data[6];
             }
             else if (length == 1)
             {
-                to_compare = (int)data[5];
+                to_compare = data[5];
             }
             string int_as_string = to_compare.ToString();
             // The value's decimal text is compared with each item's text, so only plain-number
@@ -512,11 +512,11 @@ namespace HarmonyInterface
             uint to_return = 0;
             if (length == 2)
             {
-                to_return = ((uint)data[5] << 8) + (uint)data[6];
+                to_return = ((uint)data[5] << 8) + data[6];
             }
             else if (length == 1)
             {
-                to_return = (uint)data[5];
+                to_return = data[5];
             }
             return (to_return);
         }
@@ -1040,7 +1040,7 @@ namespace HarmonyInterface
 
                 // Packet IDs are written only for the dialect at index 0, and only from boxes that
                 // are enabled.
-                if (comboPktGroup.SelectedIndex == (int)this.CONST_DIALECT_FTI)
+                if (comboPktGroup.SelectedIndex == this.CONST_DIALECT_FTI)
                 {
                     // CAN ID 1
                     if (textBox_CAN_ID1.Enabled == true)
@@ -1121,7 +1121,7 @@ namespace HarmonyInterface
 
                 message[0] = 0x2;		// <stx>
                 message[1] = 0x57;	// "W"
-                message[2] = (byte)eeprom_location;	// Dispatch on offset
+                message[2] = eeprom_location;	// Dispatch on offset
                 message[3] = 0x00;		// Write len - ignored
                 message = Set_Header_Checksum(message);
                 message[5] = 0x00;		// Null when writing
@@ -1957,7 +1957,7 @@ namespace HarmonyInterface
                         // are not in the buffer when the first register read is issued.
                         _serialPort.DiscardInBuffer();
                         command_value = HarmonyBaseType.IssueRead(DeviceData.firmware_version, 2);
-                        FirmwareVersion = (UInt16)((UInt16)(command_value[5] << 8 | command_value[6]));
+                        FirmwareVersion = (UInt16)(command_value[5] << 8 | command_value[6]);
 
                         // A zero version still means the 1.0 hub application, but it gets no shift
                         // and so fails every version gate below.
@@ -1989,7 +1989,7 @@ namespace HarmonyInterface
                             AttachedDevice = new Harmony1p0Type();
                             GlobalErrors = "";
                             command_value = HarmonyBaseType.IssueRead(DeviceData.firmware_version_ext, 2);
-                            FirmwareVersionExtended = (UInt16)((UInt16)(command_value[5] << 8 | command_value[6]));
+                            FirmwareVersionExtended = (UInt16)(command_value[5] << 8 | command_value[6]);
                             if (GlobalErrors != "")
                             {
                                 FirmwareVersionExtended = 0x00;
@@ -2008,12 +2008,12 @@ namespace HarmonyInterface
                             display_text = command_value[5].ToString() + "." + command_value[6].ToString();
 
                             command_value = HarmonyBaseType.IssueRead(DeviceData.firmware_version_ext, 2);
-                            FirmwareVersionExtended = (UInt16)((UInt16)(command_value[5] << 8 | command_value[6]));
+                            FirmwareVersionExtended = (UInt16)(command_value[5] << 8 | command_value[6]);
 
                             command_value = HarmonyBaseType.IssueRead(DeviceData.can_fw_version, 2);
-                            CAN_FirmwareVersion = (UInt16)((UInt16)(command_value[5] << 8 | command_value[6]));
+                            CAN_FirmwareVersion = (UInt16)(command_value[5] << 8 | command_value[6]);
                             command_value = HarmonyBaseType.IssueRead(DeviceData.can_fw_version_ext, 2);
-                            CAN_FirmwareVersionExtended = (UInt16)((UInt16)(command_value[5] << 8 | command_value[6]));
+                            CAN_FirmwareVersionExtended = (UInt16)(command_value[5] << 8 | command_value[6]);
                             Can_Available = (((CAN_FirmwareVersion + CAN_FirmwareVersionExtended) > 0) ? true : false);
                             textBoxCANVersion.Text = (Can_Available == true) ? "CAN Firmware Version: " + (CAN_FirmwareVersion >> 8).ToString()
                                 + "." + (byte)(CAN_FirmwareVersion & 0xFF) + "." + (CAN_FirmwareVersionExtended >> 8).ToString() + "."
@@ -2032,7 +2032,7 @@ namespace HarmonyInterface
                             display_text = command_value[5].ToString() + "." + command_value[6].ToString();
     
                             command_value = HarmonyBaseType.IssueRead(DeviceData.firmware_version_ext, 2);
-                            FirmwareVersionExtended = (UInt16)((UInt16)(command_value[5] << 8 | command_value[6]));
+                            FirmwareVersionExtended = (UInt16)(command_value[5] << 8 | command_value[6]);
 
                             // Assume CAN is always present 
                             Can_Available = true;
@@ -2046,9 +2046,9 @@ namespace HarmonyInterface
                             // The high byte of the extended version is always appended, and the
                             // low byte only when nonzero. 0x0308 adds ".3.8", and 0x0300 adds
                             // ".3".
-                            int temp = (FirmwareVersionExtended >> 8) & (byte)0xFF;
+                            int temp = (FirmwareVersionExtended >> 8) & 0xFF;
                             display_text += ("." + temp.ToString());
-                            temp = FirmwareVersionExtended & (byte)0xFF;
+                            temp = FirmwareVersionExtended & 0xFF;
                             display_text += (temp > 0 ?  "." + temp.ToString(): "");
                         }
 
@@ -2056,8 +2056,8 @@ namespace HarmonyInterface
                             // Packs the main and extended version into one number so belt
                             // compatibility needs a single compare. Firmware 0x020C with extended
                             // 0x0008 gives 0x020C0008, which is just enough.
-                            UInt64 full_version = (UInt64)(FirmwareVersion << 16) | (UInt16)FirmwareVersionExtended;
-                            allowBeltCompatibility = (full_version >= (UInt64)(0x020C0008)) ? true : false;
+                            UInt64 full_version = (UInt64)(FirmwareVersion << 16) | FirmwareVersionExtended;
+                            allowBeltCompatibility = (full_version >= 0x020C0008) ? true : false;
                             AttachedDevice.isBeltCompatible = allowBeltCompatibility;
                         }
                         // Device classes get the final, possibly shifted version numbers.
@@ -2200,12 +2200,12 @@ namespace HarmonyInterface
 
             // Compares the first four IDs pairwise, six pairs in all. Any exact text match
             // disables OK, so "2FA" and "02FA" count as different.
-            CAN_ID_Repeat += (textBox_CAN_ID1.Text.ToString().Equals(textBox_CAN_ID2.Text.ToString())) ? (byte)1 : (byte)0;
-            CAN_ID_Repeat += (textBox_CAN_ID1.Text.ToString().Equals(textBox_CAN_ID3.Text.ToString())) ? (byte)1 : (byte)0;
-            CAN_ID_Repeat += (textBox_CAN_ID1.Text.ToString().Equals(textBox_CAN_ID4.Text.ToString())) ? (byte)1 : (byte)0;
-            CAN_ID_Repeat += (textBox_CAN_ID2.Text.ToString().Equals(textBox_CAN_ID3.Text.ToString())) ? (byte)1 : (byte)0;
-            CAN_ID_Repeat += (textBox_CAN_ID2.Text.ToString().Equals(textBox_CAN_ID4.Text.ToString())) ? (byte)1 : (byte)0;
-            CAN_ID_Repeat += (textBox_CAN_ID3.Text.ToString().Equals(textBox_CAN_ID4.Text.ToString())) ? (byte)1 : (byte)0;
+            CAN_ID_Repeat += (textBox_CAN_ID1.Text.Equals(textBox_CAN_ID2.Text)) ? (byte)1 : (byte)0;
+            CAN_ID_Repeat += (textBox_CAN_ID1.Text.Equals(textBox_CAN_ID3.Text)) ? (byte)1 : (byte)0;
+            CAN_ID_Repeat += (textBox_CAN_ID1.Text.Equals(textBox_CAN_ID4.Text)) ? (byte)1 : (byte)0;
+            CAN_ID_Repeat += (textBox_CAN_ID2.Text.Equals(textBox_CAN_ID3.Text)) ? (byte)1 : (byte)0;
+            CAN_ID_Repeat += (textBox_CAN_ID2.Text.Equals(textBox_CAN_ID4.Text)) ? (byte)1 : (byte)0;
+            CAN_ID_Repeat += (textBox_CAN_ID3.Text.Equals(textBox_CAN_ID4.Text)) ? (byte)1 : (byte)0;
             btn_Advanced_Ok.Enabled = CAN_ID_Repeat == 0;
         }
 
@@ -2229,7 +2229,7 @@ namespace HarmonyInterface
             {
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    cfg_file = openFileDialog1.FileName.ToString();
+                    cfg_file = openFileDialog1.FileName;
                     string[] input_config_loaded = File.ReadAllLines(openFileDialog1.FileName);
                     GlobalErrors = "";
                     if (input_config_loaded.Count() > 36)

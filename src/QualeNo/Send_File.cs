@@ -340,7 +340,7 @@ namespace QualeNo
                     package_num++;
 
                     // update package completion
-                    package_completion = ((package_num) * Pkt_1024_len * 100) / (Int64)(fileSize + (Pkt_1024_len));
+                    package_completion = ((package_num) * Pkt_1024_len * 100) / (fileSize + Pkt_1024_len);
                     statupdate( package_completion + "%" );
 
                     // Set header for 'packet X'
