@@ -89,16 +89,13 @@ namespace HarmonyDevices
             // result in byte 4. The array is changed in place. For 02 52 40 01 the result is 0x95,
             // the value already in IssueRead's template.
             int check = 0;                         // Used to add up all of the data packet bytes
-            byte rString;                           // Used to store the result of the checksum calculation
             check = command[0] + command[1];
             check += (check >> 8);
             check += command[2];
             check += (check >> 8);
             check += command[3];
             check += (check >> 8);
-            rString = Convert.ToByte(check);     //Convert the int to a byte
-
-            command[4] = rString;	            // Calculate the checksum from the 4 bytes
+            command[4] = Convert.ToByte(check);	            // Calculate the checksum from the 4 bytes
             return command;
         }
 
@@ -152,7 +149,6 @@ namespace HarmonyDevices
             // checksum. For a single byte that checksum equals the byte itself, which is why it
             // appears twice. Only the first 7 bytes are sent.
             byte[] command = new byte[] { 0x02, 0x57, 0x00, 0x01, 0x00, 0x00, 0x00, 0x00 };   // First we create a byte string to be sent
-            byte[] buffer = new byte[8];     // Create a buffer
 
             command[2] = (byte)command_offset;// set the command offset. 
             // The header checksum covers bytes 0 to 3 only, so it can be set before the data is
@@ -171,7 +167,7 @@ namespace HarmonyDevices
                 AddSerialError("write", command_offset, Exp);
                 return;
             }
-            buffer = IssueRead(command_offset, 1);     // Read the data we have just written
+            IssueRead(command_offset, 1);     // Read the data we have just written
         }
 
 
@@ -184,7 +180,6 @@ namespace HarmonyDevices
             // Frame: 5 header bytes, the data, then one data checksum, so 6 + length bytes are
             // sent.
             byte[] command = new byte[8 + length];		// Command
-            byte[] buffer = new byte[8];			// Result Buffer
 
             command[0] = 0x02;
             command[1] = 0x57;			// Write command
@@ -219,7 +214,7 @@ namespace HarmonyDevices
 
 
             //### CHECK WRITE ####
-            buffer = IssueRead(command_offset, (byte)length);       // Read the result we have just written
+            IssueRead(command_offset, (byte)length);       // Read the result we have just written
 
         }
 

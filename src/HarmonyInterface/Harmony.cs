@@ -274,8 +274,7 @@ namespace HarmonyInterface
             previousRearCog = CogTeeth_drop.SelectedItem.ToString();
             // The decimal separator is found by formatting 111.1 in the current culture and
             // removing the '1's: "111,1" leaves ",".
-            string test = ((float)(111.1)).ToString();
-            DecimalSeparator = test.Replace("1", "");
+            DecimalSeparator = ((float)111.1).ToString().Replace("1", "");
             label_LocalizedDecimal.Text = "Use the '" + DecimalSeparator + "' for the decimal";
         }
 
@@ -301,7 +300,6 @@ namespace HarmonyInterface
         /// </summary>
         public byte[] Set_Header_Checksum(byte[] command)
         {
-            byte checksum;
             int num = command[0] + command[1];
             num = num + (num >> 8);
             num = num + command[2];
@@ -310,8 +308,7 @@ namespace HarmonyInterface
             num = num + (num >> 8);
             // Convert.ToByte throws OverflowException if num is still above 255 after the last
             // fold.
-            checksum = System.Convert.ToByte(num);
-            command[4] = checksum;
+            command[4] = System.Convert.ToByte(num);
 
             return command;
         }
@@ -325,8 +322,7 @@ namespace HarmonyInterface
 
         private void GearTrackBar_ValueChanged(object sender, decimal value)
         {
-            int GEM_Value = GearValues[(int)GearTrackBar.Value];
-            labelGearSliderVal.Text = GEM_Value.ToString();
+            labelGearSliderVal.Text = GearValues[(int)GearTrackBar.Value].ToString();
         }
         
         private void Logopic_Click(object sender, EventArgs e)
@@ -681,8 +677,7 @@ namespace HarmonyInterface
                 }
                 string[] outArray = new string[array_index];
                 Array.Copy(output_array, 0, outArray, 0, outArray.LongLength);
-                string save_file = saveFileDialog1.FileName;
-                File.WriteAllLines(save_file, outArray); 
+                File.WriteAllLines(saveFileDialog1.FileName, outArray); 
                 
                 // The device class is handed the same file after the common keys are written.
                 AttachedDevice.WriteDataToFile(saveFileDialog1.FileName);
@@ -699,7 +694,6 @@ namespace HarmonyInterface
         {
             int flash_good = 0;
             int tries = 0;
-            WinUSBDevice MyUsb = new WinUSBDevice();
 
             OpenFileDialog myDialog = new OpenFileDialog();
             String startPath = System.Windows.Forms.Application.StartupPath;
@@ -899,36 +893,22 @@ namespace HarmonyInterface
         /// </summary>
         public void PrintProgramStatus()
         {
-            StringBuilder ProgramRecord = new StringBuilder();
-            ProgramRecord.Clear();
-            ProgramRecord.Append(ProgramStatus);
-            ProgramRecord.Append(ProgramString);
-
-            SplashInfo.Text = ProgramRecord.ToString();
+            SplashInfo.Text = ProgramStatus.ToString() + ProgramString.ToString();
             SplashInfo.Refresh();
         }
         public void PrintProgramStatus2()
         {
-            StringBuilder ProgramRecord = new StringBuilder();
-            ProgramRecord.Clear();
-            ProgramRecord.Append(ProgramString);
-            textStat2.Text = ProgramRecord.ToString();
+            textStat2.Text = ProgramString.ToString();
             textStat2.Refresh();
         }
         public void PrintProgramStatus3()
         {
-            StringBuilder ProgramRecord = new StringBuilder();
-            ProgramRecord.Clear();
-            ProgramRecord.Append(ProgramString);
-            textStat3.Text = ProgramRecord.ToString();
+            textStat3.Text = ProgramString.ToString();
             textStat3.Refresh();
         }
         public void PrintProgramStatus4()
         {
-            StringBuilder ProgramRecord = new StringBuilder();
-            ProgramRecord.Clear();
-            ProgramRecord.Append(ProgramString);
-            textStat4.Text = ProgramRecord.ToString();
+            textStat4.Text = ProgramString.ToString();
             textStat4.Refresh();
         }
 
@@ -1386,11 +1366,7 @@ namespace HarmonyInterface
         //the guts are here
         private bool bootloader_int(WinUSBDevice MyUsb)
         {
-            bool device_found = false;
-
-            device_found = MyUsb.FindDevice();
-
-            return device_found;
+            return MyUsb.FindDevice();
         }
 
         private bool bootloader_exit(WinUSBDevice MyUsb)
@@ -1666,7 +1642,7 @@ namespace HarmonyInterface
                         fltValue = (float)1.80;
                     if (fltValue < (float)0.50)
                         fltValue = (float)0.50;
-                    txbox_LimpHomeRatio.Text = fltValue.ToString();;
+                    txbox_LimpHomeRatio.Text = fltValue.ToString();
                 }
                 else
                 {
@@ -1697,7 +1673,7 @@ namespace HarmonyInterface
                     fltValue = (float)48.0;
                 else if (fltValue < (float)10.0)
                     fltValue = (float)10.0;
-                txbox_LimpHomeVoltage.Text = fltValue.ToString();;
+                txbox_LimpHomeVoltage.Text = fltValue.ToString();
             }
             else
             {
@@ -1772,7 +1748,7 @@ namespace HarmonyInterface
                     fltValue = (float)1.50;
                 else if (fltValue < (float)0.50)
                     fltValue = (float)0.50;
-                txbox_LimpHomeRatio.Text = fltValue.ToString();;
+                txbox_LimpHomeRatio.Text = fltValue.ToString();
             }
             else
             {
@@ -2014,7 +1990,7 @@ namespace HarmonyInterface
                             CAN_FirmwareVersion = (UInt16)(command_value[5] << 8 | command_value[6]);
                             command_value = HarmonyBaseType.IssueRead(DeviceData.can_fw_version_ext, 2);
                             CAN_FirmwareVersionExtended = (UInt16)(command_value[5] << 8 | command_value[6]);
-                            Can_Available = (((CAN_FirmwareVersion + CAN_FirmwareVersionExtended) > 0) ? true : false);
+                            Can_Available = (CAN_FirmwareVersion + CAN_FirmwareVersionExtended) > 0;
                             textBoxCANVersion.Text = (Can_Available == true) ? "CAN Firmware Version: " + (CAN_FirmwareVersion >> 8).ToString()
                                 + "." + (byte)(CAN_FirmwareVersion & 0xFF) + "." + (CAN_FirmwareVersionExtended >> 8).ToString() + "."
                                 + (byte)(CAN_FirmwareVersionExtended & 0xFF) : "";
@@ -2057,7 +2033,7 @@ namespace HarmonyInterface
                             // compatibility needs a single compare. Firmware 0x020C with extended
                             // 0x0008 gives 0x020C0008, which is just enough.
                             UInt64 full_version = (UInt64)(FirmwareVersion << 16) | FirmwareVersionExtended;
-                            allowBeltCompatibility = (full_version >= 0x020C0008) ? true : false;
+                            allowBeltCompatibility = full_version >= 0x020C0008;
                             AttachedDevice.isBeltCompatible = allowBeltCompatibility;
                         }
                         // Device classes get the final, possibly shifted version numbers.
@@ -2216,9 +2192,7 @@ namespace HarmonyInterface
         private int LoadSetUpFromFile()
         {
             bool old_beltCompatWarningShown;
-	        string cog_string;
 	        int slp_iter;
-	        string trim_temp;
 	        
             string startPath = System.Windows.Forms.Application.StartupPath + "\\configs\\";
             openFileDialog1.InitialDirectory = startPath;
@@ -2264,8 +2238,7 @@ namespace HarmonyInterface
                 trim_storage = s.Split('=');
                 if (trim_storage[0].Equals("[CogTeethCount]"))
                 {
-                    cog_string = AttachedDevice.ParseCogValue(trim_storage[1]);
-                    Set_Dropbox(cog_string, CogTeeth_drop, "[CogTeethCount]");
+                    Set_Dropbox(AttachedDevice.ParseCogValue(trim_storage[1]), CogTeeth_drop, "[CogTeethCount]");
                 }
                 else if (trim_storage[0].Equals("[CrankTeethCount]"))
                 {
@@ -2319,14 +2292,12 @@ namespace HarmonyInterface
                 {
                     // Files always store '.', and it is turned into the local separator so
                     // TryParse and Double.Parse accept it.
-                    trim_temp = (DecimalSeparator == ",") ? trim_storage[1].Replace(".", ",") : trim_storage[1].Replace(",", ".");
-                    txbox_LimpHomeRatio.Text = trim_temp;
+                    txbox_LimpHomeRatio.Text = (DecimalSeparator == ",") ? trim_storage[1].Replace(".", ",") : trim_storage[1].Replace(",", ".");
                     
                 }
                 else if (trim_storage[0].Equals("[LimpHomeVoltage]"))
                 {
-                    trim_temp = (DecimalSeparator == ",") ? trim_storage[1].Replace(".", ",") : trim_storage[1].Replace(",", ".");
-                    txbox_LimpHomeVoltage.Text = trim_temp;
+                    txbox_LimpHomeVoltage.Text = (DecimalSeparator == ",") ? trim_storage[1].Replace(".", ",") : trim_storage[1].Replace(",", ".");
                 }
                 else if (trim_storage[0].Equals("[CANFrequency]"))
                 {
