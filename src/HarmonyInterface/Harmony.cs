@@ -1759,15 +1759,15 @@ namespace HarmonyInterface
 
         private void txbox_LimpHomeRatio_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            // Key code 13 is Enter; it runs the same check as leaving the box.
-            if (e.KeyValue == 13)
+            // Enter runs the same check as leaving the box.
+            if (e.KeyCode == Keys.Enter)
             {
                 CheckLimpHomeRatio();
             }
         }
         private void txbox_LimpHomeVoltage_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 CheckLimpHomeVoltage();
             }
