@@ -466,8 +466,8 @@ namespace HarmonyInterface
             // 
             // FTI_UpdateWorker
             // 
-            this.FTI_UpdateWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
-            this.FTI_UpdateWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker1_RunWorkerCompleted);
+            this.FTI_UpdateWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.FTI_UpdateWorker_DoWork);
+            this.FTI_UpdateWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.FTI_UpdateWorker_RunWorkerCompleted);
             // 
             // btn_Advance
             // 
@@ -1042,7 +1042,7 @@ namespace HarmonyInterface
             this.textBox_CAN_ID6.Text = "FFFA";
             this.textBox_CAN_ID6.Visible = false;
             this.textBox_CAN_ID6.TextChanged += new System.EventHandler(this.shouldEnableOK);
-            this.textBox_CAN_ID6.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID1_KeyPress);
+            this.textBox_CAN_ID6.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID_KeyPress);
             // 
             // textBox_CAN_ID5
             // 
@@ -1055,7 +1055,7 @@ namespace HarmonyInterface
             this.textBox_CAN_ID5.Text = "FFFB";
             this.textBox_CAN_ID5.Visible = false;
             this.textBox_CAN_ID5.TextChanged += new System.EventHandler(this.shouldEnableOK);
-            this.textBox_CAN_ID5.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID1_KeyPress);
+            this.textBox_CAN_ID5.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID_KeyPress);
             // 
             // textBox_CAN_ID3
             // 
@@ -1069,7 +1069,7 @@ namespace HarmonyInterface
             this.textBox_CAN_ID3.Text = "FFFD";
             this.textBox_CAN_ID3.Visible = false;
             this.textBox_CAN_ID3.TextChanged += new System.EventHandler(this.shouldEnableOK);
-            this.textBox_CAN_ID3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID1_KeyPress);
+            this.textBox_CAN_ID3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID_KeyPress);
             // 
             // textBox_CAN_ID4
             // 
@@ -1081,7 +1081,7 @@ namespace HarmonyInterface
             this.textBox_CAN_ID4.TabIndex = 23;
             this.textBox_CAN_ID4.Text = "FFFC";
             this.textBox_CAN_ID4.TextChanged += new System.EventHandler(this.shouldEnableOK);
-            this.textBox_CAN_ID4.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID1_KeyPress);
+            this.textBox_CAN_ID4.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID_KeyPress);
             // 
             // textBox_CAN_ID2
             // 
@@ -1093,7 +1093,7 @@ namespace HarmonyInterface
             this.textBox_CAN_ID2.TabIndex = 23;
             this.textBox_CAN_ID2.Text = "FFFE";
             this.textBox_CAN_ID2.TextChanged += new System.EventHandler(this.shouldEnableOK);
-            this.textBox_CAN_ID2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID1_KeyPress);
+            this.textBox_CAN_ID2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID_KeyPress);
             // 
             // textBox_CAN_ID1
             // 
@@ -1105,7 +1105,7 @@ namespace HarmonyInterface
             this.textBox_CAN_ID1.TabIndex = 23;
             this.textBox_CAN_ID1.Text = "FFFF";
             this.textBox_CAN_ID1.TextChanged += new System.EventHandler(this.shouldEnableOK);
-            this.textBox_CAN_ID1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID1_KeyPress);
+            this.textBox_CAN_ID1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_CAN_ID_KeyPress);
             this.textBox_CAN_ID1.Validated += new System.EventHandler(this.textBox_CAN_ID1_Validated);
             // 
             // lbl_PktName2

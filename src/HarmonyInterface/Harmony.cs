@@ -692,7 +692,7 @@ namespace HarmonyInterface
         /// </summary>
         private void Update_btn_Click(object sender, EventArgs e)
         {
-            int flash_good = 0;
+            int bootloader_found = 0;
             int tries = 0;
 
             OpenFileDialog myDialog = new OpenFileDialog();
@@ -786,17 +786,17 @@ namespace HarmonyInterface
                         // The 1.0 bootloader shows up as a USB hub device, not a serial port, so
                         // WMI is polled by description.
                         System.Threading.Thread.Sleep(400);
-                        while (flash_good == 0)
+                        while (bootloader_found == 0)
                         {
                             ManagementObjectSearcher HarmonySearch = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_USBHub");
-                            foreach (ManagementObject share in HarmonySearch.Get())
+                            foreach (ManagementObject queryObj in HarmonySearch.Get())
                             {
-                                if (BootLoader.Equals(share["Description"].ToString()))
+                                if (BootLoader.Equals(queryObj["Description"].ToString()))
                                 {
-                                    flash_good = 1;
+                                    bootloader_found = 1;
                                 }
                             }
-                            if (flash_good == 0)
+                            if (bootloader_found == 0)
                             {
                                 System.Threading.Thread.Sleep(1000);
                                 tries++;
@@ -840,7 +840,7 @@ namespace HarmonyInterface
 
                         tries = 0;
 
-                        while (flash_good == 0)
+                        while (bootloader_found == 0)
                         {
                             ManagementObjectSearcher serialSearch = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_SerialPort");
                             // Reset on every pass so a port left over from a previous scan cannot
@@ -856,10 +856,10 @@ namespace HarmonyInterface
 
                             }
                             if (comport != "undefined")
-                                flash_good = 1;
+                                bootloader_found = 1;
 
                        
-                            if (flash_good == 0)
+                            if (bootloader_found == 0)
                             {
                                 System.Threading.Thread.Sleep(1000);
                                 tries++;
@@ -1198,7 +1198,7 @@ namespace HarmonyInterface
         /// resume. Each stage runs only while flash_error is still 0. Every UI update goes through
         /// Invoke because controls belong to the UI thread.
         /// </summary>
-        private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void FTI_UpdateWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             bool result;
             WinUSBDevice MyUsb = new WinUSBDevice();
@@ -1214,7 +1214,7 @@ namespace HarmonyInterface
             ProgramStatus.Append("calrefen Automatic firmware programming started. \r\nDo NOT disconnect USB cable until completed.\r\n");
 
             ProgramStatus.Append("\r\nOpening Device..................   ");
-            result = bootloader_int(MyUsb);
+            result = bootloader_init(MyUsb);
 
             if (result == false)
             {
@@ -1325,7 +1325,7 @@ namespace HarmonyInterface
 
         }
 
-        private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        private void FTI_UpdateWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             this.UseWaitCursor=false;
             // flash_error is 0 for success, 2 for programmed but needing a power cycle, and any
@@ -1364,7 +1364,7 @@ namespace HarmonyInterface
         }
 
         //the guts are here
-        private bool bootloader_int(WinUSBDevice MyUsb)
+        private bool bootloader_init(WinUSBDevice MyUsb)
         {
             return MyUsb.FindDevice();
         }
@@ -1517,7 +1517,7 @@ namespace HarmonyInterface
                 int addr;
                 string hexdata;
 
-                string verify_hex = null;
+                string program_hex = null;
 
                 ProgramCheckSum = 0;
 
@@ -1553,7 +1553,7 @@ namespace HarmonyInterface
                             //for each program request make 8 or less bytes write ts via programbytes
                             int j = Math.Min((count - i), 8);
                             int k = 0;
-                            verify_hex = null;
+                            program_hex = null;
                             for (; k < j; k++)
                             {
                                 byte b = (Convert.ToByte(hexdata.Substring((i + k) * 2, 2), 16));
@@ -1562,10 +1562,10 @@ namespace HarmonyInterface
                                 // ProgramCheckSum is a ushort, so the sum wraps modulo 65536. It
                                 // is reset to 0 at the start of each programming run.
                                 ProgramCheckSum += b;
-                                verify_hex += String.Format("{0:x2}", b);
+                                program_hex += String.Format("{0:x2}", b);
                             }
 
-                            if (!MyUsb.ProgramBytes(addr, verify_hex))
+                            if (!MyUsb.ProgramBytes(addr, program_hex))
                             {
                                 SetStatText3("", false);
                                 return false; 
@@ -1805,9 +1805,9 @@ namespace HarmonyInterface
                         ManagementObjectSearcher HarmonySearch = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_USBHub");
                         AttachState = BootAppStates.unknown;
 
-                        foreach (ManagementObject share in HarmonySearch.Get())
+                        foreach (ManagementObject queryObj in HarmonySearch.Get())
                         {
-                            if (BootLoader.Equals(share["Description"].ToString()))
+                            if (BootLoader.Equals(queryObj["Description"].ToString()))
                             {
                                 AttachState = BootAppStates.H10_bootloader;
                                 AttachedDevice = new Harmony1p0Type();
@@ -2094,7 +2094,7 @@ namespace HarmonyInterface
         /// Shared by all six ID boxes. It limits entry to hex digits and backspace while fewer than
         /// 4 characters are present.
         /// </summary>
-        private void textBox_CAN_ID1_KeyPress(object sender, KeyPressEventArgs e)
+        private void textBox_CAN_ID_KeyPress(object sender, KeyPressEventArgs e)
         {
             String str;
 
